@@ -371,7 +371,7 @@ namespace UnityEngine
 				foreach (var item in list) copy.Add(CopyValue(item, map));
 				return copy;
 			}
-			if ((value.GetType().Attributes & TypeAttributes.Serializable) != 0)
+			if (value.GetType().IsDefined(typeof(SerializableAttribute), false))
 			{
 				var copy = RuntimeHelpers.GetUninitializedObject(value.GetType());
 				foreach (var f in value.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
