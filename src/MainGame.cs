@@ -580,7 +580,7 @@ public class MainGame : MonoBehaviour
                 {
                     if (eventBox.eType == Defines.EventType.SCALE)
                     {
-                        ChordBoxCommendSuccess();
+                        ScaleBoxCommendSuccess();
                     }
                     else if (eventBox.eType == Defines.EventType.CHORD)
                     {
@@ -673,15 +673,15 @@ public class MainGame : MonoBehaviour
             // adds 0.
             GameManager.nTouchScore += nDeleteCount - 1;
             // 이벤트 연출상
-            for (int i = 0; i < GameManager.eventScaleInfo.listBoxIndex.Count; ++i)
+            for (int i = 0; i < GameManager.eventChordInfo.listBoxIndex.Count; ++i)
             {
-                int nRow = GameManager.eventScaleInfo.listBoxIndex[i].nRow;
-                int nCol = GameManager.eventScaleInfo.listBoxIndex[i].nCol;
+                int nRow = GameManager.eventChordInfo.listBoxIndex[i].nRow;
+                int nCol = GameManager.eventChordInfo.listBoxIndex[i].nCol;
                 MonoSingleton<GameManager>.instance.HideBox(nRow, nCol);
             }
             
             // 삭제된 이벤트 박스에 대한 초기화
-            MonoSingleton<GameManager>.instance.InitEventScaleInfo();
+            MonoSingleton<GameManager>.instance.InitEventChordInfo();
             GameManager.eventChordInfo.bSuccess = false;
             return true;
             
