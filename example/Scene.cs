@@ -71,7 +71,7 @@ public class Scene
 		comboSprite.spriteName = "Combo_Count_0";
 		comboSprite.color = new Color(1f, 1f, 1f, 0f);
 		Tween(comboObj.AddComponent<TweenAlpha>(), 1f);
-		Tween(comboObj.AddComponent<TweenScale>(), 0.3f).to = Vector3.one;
+		Tween(comboObj.AddComponent<TweenScale>(), 0.3f);
 
 		var mainObj = Obj("MainGame");
 		mainObj.AddComponent<AudioSource>();
