@@ -290,6 +290,10 @@ public class MainGame : MonoBehaviour
                             InitBoxInfo(GameManager.arrayGameBoxInfo[nRow, nCol].touchBox.GetBoxType().box_scale, nRow, nCol, GameManager.eventScaleInfo.listTouchCommend[i]);
                             MonoSingleton<GameManager>.instance.ShowBox(nRow, nCol);
                         }
+                        if (GameManager.listShuffleIndex.Count <= 0)
+                        {
+                            GameOver();
+                        }
                     }
                     break;
                 case Defines.EventType.CHORD:                    
@@ -307,6 +311,10 @@ public class MainGame : MonoBehaviour
                             int nCol = GameManager.listShuffleIndex[0].nCol;
                             InitBoxInfo(GameManager.arrayGameBoxInfo[nRow, nCol].touchBox.GetBoxType().box_chord, nRow, nCol, GameManager.eventChordInfo.listTouchCommend[i]);
                             MonoSingleton<GameManager>.instance.ShowBox(nRow, nCol);
+                        }
+                        if (GameManager.listShuffleIndex.Count <= 0)
+                        {
+                            GameOver();
                         }
                     }
                     break;
@@ -352,6 +360,10 @@ public class MainGame : MonoBehaviour
                     InitBoxInfo(GameManager.arrayGameBoxInfo[nRow, nCol].touchBox.GetBoxType().box_scale, nRow, nCol, GameManager.eventScaleInfo.listTouchCommend[i]);
                     MonoSingleton<GameManager>.instance.ShowBox(nRow, nCol);
                 }
+                if (GameManager.listShuffleIndex.Count <= 0)
+                {
+                    GameOver();
+                }
             }
         }
         else if (Input.GetKeyDown(KeyCode.Alpha3))
@@ -370,6 +382,10 @@ public class MainGame : MonoBehaviour
                     int nCol = GameManager.listShuffleIndex[0].nCol;
                     InitBoxInfo(GameManager.arrayGameBoxInfo[nRow, nCol].touchBox.GetBoxType().box_chord, nRow, nCol, GameManager.eventChordInfo.listTouchCommend[i]);
                     MonoSingleton<GameManager>.instance.ShowBox(nRow, nCol);
+                }
+                if (GameManager.listShuffleIndex.Count <= 0)
+                {
+                    GameOver();
                 }
             }
         }

@@ -80,4 +80,27 @@ public class EventTests
 		Assert.False(GameManager.eventChordInfo.bSuccess);
 		Assert.Empty(GameManager.eventChordInfo.listBoxIndex);
 	}
+
+	[Theory]
+	[InlineData(Defines.EventType.SCALE, 5)]
+	[InlineData(Defines.EventType.CHORD, 3)]
+	public void EventThatFillsTheBoardEndsTheRound(Defines.EventType type, int boxes)
+	{
+		using var g = new Game();
+		g.StartRound();
+		var one = g.Plain();
+		g.Tap(one, Game.Box(one).GetTouchCount());
+		g.Do("wait 0.3");
+		while (GameManager.listShuffleIndex.Count > boxes) g.Do("key Alpha1");
+		Assert.Equal(boxes, GameManager.listShuffleIndex.Count);
+		var pool = StageData.instance.listCreateBoxTypePercent;
+		for (int i = 0; i < pool.Count; i++) pool[i] = type;
+		StageData.instance.arrStage[0].arrCreateBoxTime[0] = 0.05f;
+
+		var log = g.Do("wait 0.3");
+		Assert.True(GameManager.bGameOver);
+		Assert.DoesNotContain("Exception", log);
+		g.Do("wait 1.6");
+		Assert.Contains("GameOver", g.Panels());
+	}
 }
