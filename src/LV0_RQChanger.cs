@@ -17,15 +17,12 @@ public class LV0_RQChanger : MonoBehaviour
 
         if (_mat != null)
         {
-            // The queue is only applied when the scene loads; if this is added later, the
-            // component removes itself without changing anything.
+            // The queue is applied whenever this starts; if it starts after the scene loads,
+            // the component then removes itself.
+            _mat.renderQueue = _renderQueue;
             if (Time.timeSinceLevelLoad > 0f)
             {
                 Destroy(this);
-            }
-            else
-            {
-                _mat.renderQueue = _renderQueue;
             }
         }
     }

@@ -326,7 +326,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void RenderQueueIsSetOnlyAtLoad()
+	public void RenderQueueIsSetAtLoadAndLater()
 	{
 		using var g = new Game();
 		var changer = g.scene.rqChanger;
@@ -335,10 +335,10 @@ public class PlayTests
 
 		var late = changer.gameObject.AddComponent<LV0_RQChanger>();
 		late._meshRender = changer._meshRender;
-		late._renderQueue = 1;
+		late._renderQueue = 3200;
 		g.Do("wait 0.1");
 		Assert.True(late == null);
-		Assert.Equal(3100, changer._mat.renderQueue);
+		Assert.Equal(3200, changer._mat.renderQueue);
 	}
 
 	[Fact]
