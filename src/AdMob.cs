@@ -40,6 +40,7 @@ public class AdMob : MonoSingleton<AdMob>
 	   AdRequest _request =  _builder.Build();
 	
 	   interstitial.LoadAd( _request );
+	   bannerView.LoadAd( _request );
 	    
 	}
 	

@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api): a plain ad stand-in. No ad is
-// fetched; a loaded interstitial prints when it is shown and is closed at once.
+// fetched; a loaded banner prints, and a loaded interstitial prints when it is shown and is closed at once.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -19,10 +19,14 @@ namespace GoogleMobileAds.Api
 
 	public enum AdPosition { Bottom }
 
-	// The game builds a banner but never loads or shows one.
+	// A loaded banner shows at once, so loading it prints it.
 	public class BannerView
 	{
-		public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
+		string adUnitId;
+
+		public BannerView(string adUnitId, AdSize adSize, AdPosition position) { this.adUnitId = adUnitId; }
+
+		public void LoadAd(AdRequest request) { Console.WriteLine("Ad: banner " + adUnitId); }
 	}
 
 	public class InterstitialAd
