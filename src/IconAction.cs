@@ -99,8 +99,7 @@ public class IconAction : MonoBehaviour {
 
     public void OnShare()
     {
-        AndroidManager.GetInstance().CallJavaFunc("ShareText"
-            , "https://play.google.com/store/apps/details?id=" + "com.GalnoTia.TouchBox");
+        AndroidManager.GetInstance().CallJavaFunc("ShareText", Defines.strUrl);
     }
 
     public void OnReview()
