@@ -644,9 +644,9 @@ public class MainGame : MonoBehaviour
 
     void DefBoxEventEffet()
     {
-        for (int i = 0; i < (int)Defines.TilteCount_Row; ++i)
+        for (int i = 0; i < Defines.TilteCount_Row; ++i)
         {
-            for (int j = 0; j < (int)Defines.TilteCount_Col; ++j)
+            for (int j = 0; j < Defines.TilteCount_Col; ++j)
             {
                 if (GameManager.arrayGameBoxInfo[i, j].touchBox.m_BoxType == Defines.EventType.DEFAULT &&
                     GameManager.arrayGameBoxInfo[i, j].bLife)
@@ -664,9 +664,9 @@ public class MainGame : MonoBehaviour
             int touchNum = touchBox.GetTouchCount();
             Debug.Log("삭제번호 : " + touchNum);
             int nDeleteCount = 0;
-            for (int i = 0; i < (int)Defines.TilteCount_Row; ++i)
+            for (int i = 0; i < Defines.TilteCount_Row; ++i)
             {
-                for (int j = 0; j < (int)Defines.TilteCount_Col; ++j)
+                for (int j = 0; j < Defines.TilteCount_Col; ++j)
                 {
                     // Every plain box loses its highlight, but only live boxes whose number
                     // matches are cleared.
@@ -779,10 +779,10 @@ public class MainGame : MonoBehaviour
         GameManager.tagPointIndex pointIndex = new GameManager.tagPointIndex();
         pointIndex.nRow = row;
         pointIndex.nCol = col + 1;
-        if (pointIndex.nCol >= (int)Defines.TilteCount_Col)
+        if (pointIndex.nCol >= Defines.TilteCount_Col)
         {
             // Held at the last column for the same reason.
-            pointIndex.nCol = (int)Defines.TilteCount_Col - 1;
+            pointIndex.nCol = Defines.TilteCount_Col - 1;
         }
         return pointIndex;
     }
@@ -805,10 +805,10 @@ public class MainGame : MonoBehaviour
         GameManager.tagPointIndex pointIndex = new GameManager.tagPointIndex();
         pointIndex.nRow = row + 1;
         pointIndex.nCol = col;
-        if( pointIndex.nRow >= (int)Defines.TilteCount_Row )
+        if( pointIndex.nRow >= Defines.TilteCount_Row )
         {
             // Held at the last row.
-            pointIndex.nRow = (int)Defines.TilteCount_Row - 1;
+            pointIndex.nRow = Defines.TilteCount_Row - 1;
         }
         return pointIndex;
     }
