@@ -108,9 +108,7 @@ public class GPGS_Gui : MonoBehaviour
 
 	public void LoginCallBackGPGS(bool result)
 	{
-		bool test = result;
-
-		Debug.Log(test);
+		Debug.Log(result);
 		GetNameGPGS();
 	}
 

@@ -141,10 +141,8 @@ public class MainGame : MonoBehaviour
         // The timer runs only while the round is live, because a game over returns above. Escape
         // is checked before that return so the exit panel still opens after a game over.
         fGameTime += Time.deltaTime;
-        float fHour = fGameTime / 3600f;
         float fMin = (fGameTime % 3600f) / 60f;
         float fSec = (fGameTime % 3600f) % 60f;
-        float fMiliSec = (fGameTime % 60f) / 1000f;
 
         // Only minutes and seconds are shown and the minutes are taken within the hour. At 3725 s
         // the remainder is 125 s, so the label reads "02:05" and the hour is dropped.
