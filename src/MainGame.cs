@@ -149,10 +149,10 @@ public class MainGame : MonoBehaviour
         TimeLabel.text = ((int)fMin).ToString("d2") + ":" + ((int)fSec).ToString("d2");
 
         // 시간이 지남에 따라 box 생성.
-        BoxProductionOverTime_Trust();
+        BoxProductionOverTime();
 
         // 키보드 1번으로 그냥 박스 생성
-        BoxProductionOverTime();
+        DebugKeyInput();
 
 	}
 
@@ -218,7 +218,7 @@ public class MainGame : MonoBehaviour
     }
     
 
-	void BoxProductionOverTime_Trust()
+	void BoxProductionOverTime()
 	{
 		fCreateSpan += Time.deltaTime;
 
@@ -324,7 +324,7 @@ public class MainGame : MonoBehaviour
 		}
 	}
 
-    void BoxProductionOverTime()
+    void DebugKeyInput()
     {
         if (Input.GetKeyDown(KeyCode.Alpha1))
         {
