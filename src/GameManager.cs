@@ -66,8 +66,7 @@ public class GameManager : MonoSingleton<GameManager> {
 
         // tagPointIndex is a struct, so adding the same local again and again still stores a
         // separate row and column each time.
-        tagPointIndex index;
-        index = new tagPointIndex();
+        tagPointIndex index = new tagPointIndex();
         for (int row = 0; row < Defines.TilteCount_Row; row++)
         {
             for (int col = 0; col < Defines.TilteCount_Col; col++)
@@ -212,8 +211,7 @@ public class GameManager : MonoSingleton<GameManager> {
         InitEventScaleInfo();
         InitEventChordInfo();
 
-        tagPointIndex index;
-        index = new tagPointIndex();
+        tagPointIndex index = new tagPointIndex();
         for (int row = 0; row < Defines.TilteCount_Row; row++)
         {
             for (int col = 0; col < Defines.TilteCount_Col; col++)
