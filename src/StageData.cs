@@ -35,7 +35,7 @@ public class StageData : MonoSingleton<StageData>
 
             nSyllableNamesMax       = 5;
 
-            // Resolves to the outer constant, 25, since the class has no field of that name.
+            // StageData's constant, 25; the field of this class has the same name.
             nBoombBoxCreatePercent  = StageData.nBoombBoxCreatePercent;
 
             dicScaleEvnet           = new Dictionary<int, List<int>>();
